@@ -91,9 +91,8 @@ public class ButtonDoor : MonoBehaviour
 
     void OnCollisionStay2D(Collision2D other)
     {
-        // Set every physics step while something touches the button, so it keeps opening until the
-        // euler angles equal angleOpen exactly.
-        open = doorInit.rotation.eulerAngles != angleOpen;
+        // Set every physics step while something touches the button, so the door keeps opening.
+        open = true;
 
         if (changeColor)
         {
@@ -121,9 +120,7 @@ public class ButtonDoor : MonoBehaviour
 
     void OnCollisionExit2D(Collision2D collision)
     {
-        // Releasing while the door sits exactly at the closed angle sets open to true, so the door
-        // can swing open after the button is left.
-        open = doorInit.rotation.eulerAngles == angleClose;
+        open = false;
 
         if (changeColor)
             colorPlayer = Color.white;

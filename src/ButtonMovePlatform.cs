@@ -29,13 +29,11 @@ public class ButtonMovePlatform : MonoBehaviour
     
     private void OnCollisionStay2D(Collision2D other)
     {
-            // Exact vector comparison, so the platform keeps moving until it lands on destination,
-            // which MoveTowards allows.
-            move = plateform.position != destination;
+            move = true;
     }
 
     private void OnCollisionExit2D(Collision2D collision)
     {
-            move = plateform.position == start;
+            move = false;
     }
 }

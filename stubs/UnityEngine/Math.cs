@@ -29,7 +29,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A 3D vector; == and != compare within 1e-5.
+    /// A 3D vector.
     /// </summary>
     public struct Vector3
     {
@@ -53,10 +53,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-
-        public static bool operator ==(Vector3 a, Vector3 b) => (a - b).magnitude < 1e-5f;
-
-        public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 
         /// <summary>
         /// Steps from current toward target by at most maxDistanceDelta.

@@ -1,0 +1,117 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Buttons that a character walks onto, and the doors and platforms they drive.
+/// </summary>
+public class ButtonTests
+{
+    GameObject[] characters;
+    GameObject button;
+    GameObject door;
+    GameObject platform;
+
+    /// <summary>
+    /// A button at x holding a ButtonDoor over door and a ButtonMovePlatform over platform.
+    /// </summary>
+    void Buttons(float x)
+    {
+        characters = Play.Characters();
+        door = new GameObject("Door");
+        platform = Play.Body("Platform", 5, 0);
+        platform.GetComponent<BoxCollider2D>().size = new Vector2(2, 0.5f);
+        button = Play.Body("Button", x);
+        var buttonDoor = button.AddComponent<ButtonDoor>();
+        buttonDoor.doorInit = door.transform;
+        buttonDoor.angleOpen = new Vector3(0, 0, 90);
+        buttonDoor.speed = 90;
+        var buttonMovePlatform = button.AddComponent<ButtonMovePlatform>();
+        buttonMovePlatform.plateform = platform.transform;
+        buttonMovePlatform.destination = new Vector3(8, 0, 0);
+        buttonMovePlatform.speed = 2;
+    }
+
+    [Fact]
+    public void ButtonDoorOpensTheDoorWhileHeldAndClosesItWhenLeft()
+    {
+        Play.Scene(() => Buttons(2));
+        Play.Frames(10, KeyCode.RightArrow);
+        Play.Frames(50);
+        for (var i = 0; i < 3; i++)
+        {
+            Play.Frames(1);
+            Assert.Equal(90, door.transform.rotation.eulerAngles.z, 3);
+        }
+        Play.Frames(1, KeyCode.LeftArrow);
+        Play.Frames(50);
+        Assert.Equal(0, door.transform.rotation.eulerAngles.z, 3);
+    }
+
+    [Fact]
+    public void ButtonMovePlatformSlidesThePlatformWhileHeldAndBackWhenLeft()
+    {
+        Play.Scene(() => Buttons(-3));
+        Play.Frames(80);
+        for (var i = 0; i < 3; i++)
+        {
+            Play.Frames(1);
+            Play.Near(new Vector3(8, 0, 0), platform.transform.position);
+        }
+        Play.Frames(10, KeyCode.RightArrow);
+        Play.Frames(80);
+        Play.Near(new Vector3(5, 0, 0), platform.transform.position);
+    }
+
+    [Fact]
+    public void ATouchOfOneFrameLeavesTheDoorClosedAndThePlatformAtItsStart()
+    {
+        Play.Scene(() => Buttons(1.05f));
+        Play.Frames(1, KeyCode.RightArrow);
+        Play.Frames(1, KeyCode.LeftArrow);
+        Play.Frames(20);
+        Assert.Equal(0, door.transform.rotation.eulerAngles.z, 3);
+        Play.Near(new Vector3(5, 0, 0), platform.transform.position);
+    }
+
+    [Fact]
+    public void MovePlateformEx04CarriesItsRiderAsFarAsThePlatformMoves()
+    {
+        Play.Scene(() =>
+        {
+            Buttons(0);
+            platform.AddComponent<MovePlateformEx04>();
+            characters[1].transform.position = new Vector3(5, 0.75f, 0);
+        });
+        Play.Frames(100);
+        Play.Near(new Vector3(8, 0.75f, 0), characters[1].transform.position);
+    }
+
+    [Fact]
+    public void ColourButtonOpensTheDoorOfTheCharacterOnItAndTurnsWhiteForAnyOtherLayer()
+    {
+        GameObject[] doors = null;
+        Play.Scene(() =>
+        {
+            characters = Play.Characters();
+            characters[1].transform.position = new Vector3(0, 3, 0);
+            doors = new[] { new GameObject("Red"), new GameObject("Yellow"), new GameObject("Blue") };
+            doors[2].transform.rotation = Quaternion.Euler(new Vector3(0, 0, 45));
+            button = Play.Body("Button", 2, 3);
+            button.AddComponent<SpriteRenderer>();
+            var buttonDoor = button.AddComponent<ButtonDoor>();
+            buttonDoor.doorInit = buttonDoor.doorRed = doors[0].transform;
+            buttonDoor.doorYellow = doors[1].transform;
+            buttonDoor.doorBlue = doors[2].transform;
+            buttonDoor.angleOpen = new Vector3(0, 0, 90);
+            buttonDoor.speed = 90;
+            buttonDoor.changeColor = true;
+        });
+        Play.Frames(10, KeyCode.RightArrow);
+        Play.Frames(60);
+        Assert.Equal(new[] { 0f, 90f, 0f }, System.Array.ConvertAll(doors, d => System.MathF.Round(d.transform.rotation.eulerAngles.z, 3)));
+        Assert.Equal(new Color(180f / 255f, 156f / 255f, 56f / 255f), button.GetComponent<SpriteRenderer>().color);
+        Play.Body("Crate", 2, 3);
+        Play.Frames(2);
+        Assert.Equal(Color.white, button.GetComponent<SpriteRenderer>().color);
+    }
+}
