@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -11,15 +12,12 @@ public class ButtonTests
     GameObject door;
     GameObject platform;
 
-    /// <summary>
-    /// A button at x holding a ButtonDoor over door and a ButtonMovePlatform over platform.
-    /// </summary>
+    // The characters, and a button at x that opens door and slides platform from x 5 to 8.
     void Buttons(float x)
     {
         characters = Play.Characters();
         door = new GameObject("Door");
-        platform = Play.Body("Platform", 5, 0);
-        platform.GetComponent<BoxCollider2D>().size = new Vector2(2, 0.5f);
+        platform = Play.Body("Platform", 5, 0, 2, 0.5f);
         button = Play.Body("Button", x);
         var buttonDoor = button.AddComponent<ButtonDoor>();
         buttonDoor.doorInit = door.transform;
@@ -55,11 +53,11 @@ public class ButtonTests
         for (var i = 0; i < 3; i++)
         {
             Play.Frames(1);
-            Play.Near(new Vector3(8, 0, 0), platform.transform.position);
+            Play.Near(new Vector3(8, 0, 0), platform);
         }
         Play.Frames(10, KeyCode.RightArrow);
         Play.Frames(80);
-        Play.Near(new Vector3(5, 0, 0), platform.transform.position);
+        Play.Near(new Vector3(5, 0, 0), platform);
     }
 
     [Fact]
@@ -70,7 +68,7 @@ public class ButtonTests
         Play.Frames(1, KeyCode.LeftArrow);
         Play.Frames(20);
         Assert.Equal(0, door.transform.rotation.eulerAngles.z, 3);
-        Play.Near(new Vector3(5, 0, 0), platform.transform.position);
+        Play.Near(new Vector3(5, 0, 0), platform);
     }
 
     [Fact]
@@ -83,34 +81,30 @@ public class ButtonTests
             characters[1].transform.position = new Vector3(5, 0.75f, 0);
         });
         Play.Frames(100);
-        Play.Near(new Vector3(8, 0.75f, 0), characters[1].transform.position);
+        Play.Near(new Vector3(8, 0.75f, 0), characters[1]);
     }
 
     [Fact]
     public void ColourButtonOpensTheDoorOfTheCharacterOnItAndTurnsWhiteForAnyOtherLayer()
     {
-        GameObject[] doors = null;
+        ButtonDoor buttonDoor = null;
         Play.Scene(() =>
         {
-            characters = Play.Characters();
-            characters[1].transform.position = new Vector3(0, 3, 0);
-            doors = new[] { new GameObject("Red"), new GameObject("Yellow"), new GameObject("Blue") };
-            doors[2].transform.rotation = Quaternion.Euler(new Vector3(0, 0, 45));
-            button = Play.Body("Button", 2, 3);
+            Buttons(2);
             button.AddComponent<SpriteRenderer>();
-            var buttonDoor = button.AddComponent<ButtonDoor>();
-            buttonDoor.doorInit = buttonDoor.doorRed = doors[0].transform;
-            buttonDoor.doorYellow = doors[1].transform;
-            buttonDoor.doorBlue = doors[2].transform;
-            buttonDoor.angleOpen = new Vector3(0, 0, 90);
-            buttonDoor.speed = 90;
+            buttonDoor = button.GetComponent<ButtonDoor>();
+            buttonDoor.doorRed = door.transform;
+            buttonDoor.doorInit = buttonDoor.doorBlue = new GameObject("Blue").transform;
+            buttonDoor.doorYellow = new GameObject("Yellow").transform;
+            buttonDoor.doorYellow.rotation = Quaternion.Euler(new Vector3(0, 0, 45));
             buttonDoor.changeColor = true;
         });
         Play.Frames(10, KeyCode.RightArrow);
         Play.Frames(60);
-        Assert.Equal(new[] { 0f, 90f, 0f }, System.Array.ConvertAll(doors, d => System.MathF.Round(d.transform.rotation.eulerAngles.z, 3)));
-        Assert.Equal(new Color(180f / 255f, 156f / 255f, 56f / 255f), button.GetComponent<SpriteRenderer>().color);
-        Play.Body("Crate", 2, 3);
+        var doors = new[] { buttonDoor.doorRed, buttonDoor.doorYellow, buttonDoor.doorBlue };
+        Assert.Equal(new[] { 90f, 0f, 0f }, Array.ConvertAll(doors, d => MathF.Round(d.rotation.eulerAngles.z, 3)));
+        Assert.Equal(new Color(214f / 255f, 69f / 255f, 66f / 255f), button.GetComponent<SpriteRenderer>().color);
+        Play.Body("Crate", 2);
         Play.Frames(2);
         Assert.Equal(Color.white, button.GetComponent<SpriteRenderer>().color);
     }

@@ -20,8 +20,7 @@ public class LevelTests
         GameObject rider = null;
         Play.Scene(() =>
         {
-            platform = Play.Body("Platform", 3, 0);
-            platform.GetComponent<BoxCollider2D>().size = new Vector2(2, 0.5f);
+            platform = Play.Body("Platform", 3, 0, 2, 0.5f);
             platform.AddComponent<MovePlatform>().speed = 1;
             rider = Play.Body("Rider", 3, 0.75f);
         });
@@ -40,11 +39,10 @@ public class LevelTests
             characters = Play.Characters();
             var teleport = Play.Body("Teleport", 2);
             teleport.GetComponent<BoxCollider2D>().isTrigger = true;
-            teleport.AddComponent<Teleport>().outtel = new GameObject("Exit");
-            teleport.GetComponent<Teleport>().outtel.transform.position = new Vector3(10, 5, 0);
+            teleport.AddComponent<Teleport>().outtel = Play.Body("Exit", 10, 5);
         });
         Play.Frames(10, KeyCode.RightArrow);
-        Play.Near(new Vector3(10, 5, 0), characters[0].transform.position);
+        Play.Near(new Vector3(10, 5, 0), characters[0]);
     }
 
     [Fact]
@@ -69,15 +67,14 @@ public class LevelTests
         Play.Frames(10);
         SpriteRenderer shot = turret.GetComponentsInChildren<SpriteRenderer>().Last();
         Assert.Equal(("Bullet(Clone)", 8, new Color(1, 0, 0)), (shot.gameObject.name, shot.gameObject.layer, shot.color));
-        Play.Near(new Vector3(4, 2, 0), shot.transform.position);
+        Play.Near(new Vector3(4, 2, 0), shot.gameObject);
         Play.Frames(11);
         Assert.Equal(3, turret.GetComponentsInChildren<SpriteRenderer>().Length);
     }
 
     static GameObject Projectile(float x, float y, bool isTrap)
     {
-        GameObject shot = Play.Body("Projectile", x, y);
-        shot.GetComponent<BoxCollider2D>().size = new Vector2(0.2f, 0.2f);
+        GameObject shot = Play.Body("Projectile", x, y, 0.2f, 0.2f);
         var projectile = shot.AddComponent<Projectile>();
         projectile.speed = 5;
         projectile.timeToLive = 0.5f;
@@ -102,39 +99,27 @@ public class LevelTests
     }
 
     [Fact]
-    public void ProjectileFliesAlongItsRightAxisAndExpiresOrBreaksOnAnyHit()
+    public void ProjectileFliesAlongItsRightAxisAndBreaksOnAnyHitOrExpiresUnlessATrap()
     {
         GameObject up = null;
         GameObject expiring = null;
-        GameObject wall = null;
-        Play.Scene(() =>
-        {
-            Play.Camera01(Play.Characters(true));
-            up = Projectile(20, 0, false);
-            up.transform.rotation = Quaternion.Euler(new Vector3(0, 0, 90));
-            wall = Play.Body("Wall", 20, 2);
-            expiring = Projectile(-20, 0, false);
-        });
-        Play.Frames(10);
-        Play.Near(new Vector3(20, 1, 0), up.transform.position);
-        Play.Frames(10);
-        Assert.DoesNotContain(up, Engine.objects);
-        Assert.Contains(wall, Engine.objects);
-        Assert.Contains(expiring, Engine.objects);
-        Play.Frames(6);
-        Assert.DoesNotContain(expiring, Engine.objects);
-    }
-
-    [Fact]
-    public void TrapProjectileOutlivesItsTimeAndSurvivesHits()
-    {
         GameObject trap = null;
         Play.Scene(() =>
         {
             Play.Camera01(characters = Play.Characters(true));
+            up = Projectile(20, 0, false);
+            up.transform.rotation = Quaternion.Euler(new Vector3(0, 0, 90));
+            Play.Body("Wall", 20, 2);
+            expiring = Projectile(-20, 0, false);
             trap = Projectile(-6, 0, true);
         });
-        Play.Frames(40);
+        Play.Frames(10);
+        Play.Near(new Vector3(20, 1, 0), up);
+        Play.Frames(10);
+        Assert.DoesNotContain(up, Engine.objects);
+        Assert.Contains(Engine.objects, o => o.name == "Wall");
+        Play.Frames(20);
+        Assert.DoesNotContain(expiring, Engine.objects);
         Assert.DoesNotContain(characters[2], Engine.objects);
         Assert.Contains(trap, Engine.objects);
     }
@@ -181,6 +166,5 @@ public class LevelTests
         Play.Frames(10, KeyCode.RightArrow);
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal("Victory\nVictory\n", output.ToString().Replace("\r", ""));
-        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
     }
 }

@@ -25,52 +25,38 @@ static class Play
             Engine.Frame(held);
     }
 
-    public static void Near(Vector3 expected, Vector3 actual)
+    public static void Near(Vector3 expected, GameObject actual)
     {
-        Assert.Equal(expected.x, actual.x, 3);
-        Assert.Equal(expected.y, actual.y, 3);
-        Assert.Equal(expected.z, actual.z, 3);
+        Assert.Equal(expected.x, actual.transform.position.x, 3);
+        Assert.Equal(expected.y, actual.transform.position.y, 3);
+        Assert.Equal(expected.z, actual.transform.position.z, 3);
     }
 
-    public static GameObject Body(string name, float x, float y = 0, int layer = 0)
+    public static GameObject Body(string name, float x, float y = 0, float width = 1, float height = 1)
     {
-        var body = new GameObject(name) { layer = layer };
+        var body = new GameObject(name);
         body.transform.position = new Vector3(x, y, 0);
-        body.AddComponent<BoxCollider2D>();
+        body.AddComponent<BoxCollider2D>().size = new Vector2(width, height);
         return body;
     }
 
-    /// <summary>
-    /// Thomas, John and Claire at x 0, -1 and -2, moving 0.1 a frame with playerScript_ex00, or
-    /// playerScript_ex01 when ex01.
-    /// </summary>
+    // Thomas, John and Claire at x 0, -1 and -2, moving 0.1 a frame.
     public static GameObject[] Characters(bool ex01 = false)
     {
         var characters = new GameObject[3];
         for (var i = 0; i < 3; i++)
         {
-            characters[i] = Body(new[] { "Thomas", "John", "Claire" }[i], -i, 0, 11 + i);
+            characters[i] = Body(new[] { "Thomas", "John", "Claire" }[i], -i);
+            characters[i].layer = 11 + i;
             characters[i].AddComponent<Rigidbody2D>();
-            if (ex01)
-            {
-                var script = characters[i].AddComponent<playerScript_ex01>();
-                script.speed = 5;
-                script.jump = 3;
-            }
-            else
-            {
-                var script = characters[i].AddComponent<playerScript_ex00>();
-                script.speed = 5;
-                script.jump = 3;
-            }
+            dynamic script = ex01 ? characters[i].AddComponent<playerScript_ex01>() : (MonoBehaviour)characters[i].AddComponent<playerScript_ex00>();
+            script.speed = 5;
+            script.jump = 3;
         }
         return characters;
     }
 
-    /// <summary>
-    /// The camera of a level with hazards, over the characters, their boxes far off and a game-over
-    /// text.
-    /// </summary>
+    // The camera of a level with hazards, with its boxes at the origin and a game-over text.
     public static GameObject Camera01(GameObject[] characters)
     {
         var camera = new GameObject("Camera");
@@ -79,8 +65,6 @@ static class Play
         var victory = camera.AddComponent<Victory>();
         victory.player = characters;
         victory.box = new[] { new GameObject("Box"), new GameObject("Box"), new GameObject("Box") };
-        foreach (var box in victory.box)
-            box.transform.position = new Vector3(50, 50, 0);
         victory.gameOver = camera.AddComponent<UnityEngine.UI.Text>();
         return camera;
     }

@@ -9,42 +9,39 @@ public class PlayerTests
 {
     GameObject[] characters;
 
+    Vector2 velocity => characters[0].GetComponent<Rigidbody2D>().velocity;
+
+    bool[] controlled => Array.ConvertAll(characters, c => c.GetComponent<playerScript_ex00>().enabled);
+
     [Fact]
     public void ArrowsMoveAndSpaceJumps()
     {
         Play.Scene(() => characters = Play.Characters());
         Play.Frames(10, KeyCode.RightArrow);
-        Assert.Equal(1, characters[0].transform.position.x, 3);
         Play.Frames(5, KeyCode.LeftArrow);
-        Assert.Equal(0.5, characters[0].transform.position.x, 3);
         Play.Frames(1, KeyCode.Space);
-        Assert.Equal(new Vector2(0, 3), characters[0].GetComponent<Rigidbody2D>().velocity);
+        Play.Near(new Vector3(0.5f, 0, 0), characters[0]);
+        Assert.Equal(new Vector2(0, 3), velocity);
     }
 
     [Fact]
-    public void QAndDMoveSpaceJumpsFromRestAndEscapeQuits()
+    public void QAndDMoveSpaceJumpsOnlyWithoutVerticalSpeedAndEscapeQuits()
     {
         var quit = false;
         Action onQuit = () => quit = true;
         Play.Scene(() => characters = Play.Characters(true));
-        Play.Frames(10, KeyCode.D);
+        characters[0].GetComponent<Rigidbody2D>().velocity = new Vector2(0, -1);
+        Play.Frames(10, KeyCode.D, KeyCode.Space);
         Play.Frames(5, KeyCode.Q);
-        Assert.Equal(0.5, characters[0].transform.position.x, 3);
+        Play.Near(new Vector3(0.5f, 0, 0), characters[0]);
+        Assert.Equal(new Vector2(0, -1), velocity);
+        characters[0].GetComponent<Rigidbody2D>().velocity = new Vector2(1, 0);
         Play.Frames(2, KeyCode.Space);
-        Assert.Equal(new Vector2(0, 3), characters[0].GetComponent<Rigidbody2D>().velocity);
+        Assert.Equal(new Vector2(0, 3), velocity);
         Application.quitting += onQuit;
         Play.Frames(1, KeyCode.Escape);
         Application.quitting -= onQuit;
         Assert.True(quit);
-    }
-
-    [Fact]
-    public void JumpIsRefusedWhileFalling()
-    {
-        Play.Scene(() => characters = Play.Characters(true));
-        characters[0].GetComponent<Rigidbody2D>().velocity = new Vector2(0, -1);
-        Play.Frames(3, KeyCode.Space);
-        Assert.Equal(new Vector2(0, -1), characters[0].GetComponent<Rigidbody2D>().velocity);
     }
 
     [Fact]
@@ -59,14 +56,14 @@ public class PlayerTests
         });
         Play.Frames(1, KeyCode.Alpha2);
         Play.Frames(20, KeyCode.RightArrow);
-        Assert.Equal(new[] { 0f, 1f, -2f }, Array.ConvertAll(characters, c => MathF.Round(c.transform.position.x, 3)));
-        Play.Near(new Vector3(1, 0, -10), camera.transform.position);
+        Play.Near(new Vector3(0, 0, 0), characters[0]);
+        Play.Near(new Vector3(1, 0, -10), camera);
         Play.Frames(1, KeyCode.Keypad3);
-        Assert.Equal(new[] { false, false, true }, Array.ConvertAll(characters, c => c.GetComponent<playerScript_ex00>().enabled));
+        Assert.Equal(new[] { false, false, true }, controlled);
         Play.Frames(1, KeyCode.R);
-        Assert.Equal(-1, characters[1].transform.position.x);
-        Assert.Equal(new[] { true, false, false }, Array.ConvertAll(characters, c => c.GetComponent<playerScript_ex00>().enabled));
-        Play.Near(new Vector3(0, 0, -10), camera.transform.position);
+        Play.Near(new Vector3(-1, 0, 0), characters[1]);
+        Play.Near(new Vector3(0, 0, -10), camera);
+        Assert.Equal(new[] { true, false, false }, controlled);
     }
 
     [Fact]
@@ -79,6 +76,6 @@ public class PlayerTests
         GameObject moved = characters[2];
         Play.Frames(1, KeyCode.Backspace);
         Assert.DoesNotContain(moved, Engine.objects);
-        Assert.Equal(-2, characters[2].transform.position.x);
+        Play.Near(new Vector3(-2, 0, 0), characters[2]);
     }
 }

@@ -15,21 +15,18 @@ namespace UnityEngine
         /// <summary>
         /// The scenes in build order, each laying its objects out.
         /// </summary>
-        public static List<Action> scenes = new List<Action>();
-        public static readonly List<GameObject> objects = new List<GameObject>();
-        internal static readonly List<GameObject> destroyed = new List<GameObject>();
-        internal static KeyCode[] held = new KeyCode[0];
+        public static List<Action> scenes = new();
+        public static readonly List<GameObject> objects = new();
+        internal static readonly List<GameObject> destroyed = new();
+        internal static KeyCode[] held = { };
         internal static int activeScene;
         internal static int? pendingScene;
         internal static bool inFrame;
         static double time;
-        static HashSet<(BoxCollider2D, BoxCollider2D)> contacts = new HashSet<(BoxCollider2D, BoxCollider2D)>();
-        static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
-        static readonly List<(MonoBehaviour owner, IEnumerator routine, double wake)> waiting = new List<(MonoBehaviour, IEnumerator, double)>();
+        static HashSet<(BoxCollider2D, BoxCollider2D)> contacts = new();
+        static readonly HashSet<MonoBehaviour> started = new();
+        static readonly List<(MonoBehaviour owner, IEnumerator routine, double wake)> waiting = new();
 
-        /// <summary>
-        /// Takes every object out and lays scene sceneBuildIndex out afresh.
-        /// </summary>
         internal static void Load(int sceneBuildIndex)
         {
             objects.Clear();
@@ -85,9 +82,7 @@ namespace UnityEngine
             gameObject.transform.SetParent(null);
         }
 
-        /// <summary>
-        /// Sends message to every enabled script of the active objects; Start only once each.
-        /// </summary>
+        // Start goes once to each script.
         static void Send(string message)
         {
             foreach (var script in objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList())
@@ -102,13 +97,11 @@ namespace UnityEngine
             script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(script, parameters);
         }
 
-        /// <summary>
-        /// Finds the boxes that touch or overlap and sends the contacts that begin, last and end.
-        /// </summary>
+        // Boxes that touch or overlap are in contact.
         static void Contacts()
         {
             var boxes = objects.Where(o => o.live).SelectMany(o => o.GetComponents<BoxCollider2D>()).Where(b => b.enabled).ToList();
-            var touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
+            HashSet<(BoxCollider2D, BoxCollider2D)> touching = new();
             for (var i = 0; i < boxes.Count; i++)
             {
                 for (var j = i + 1; j < boxes.Count; j++)

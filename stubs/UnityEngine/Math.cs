@@ -80,10 +80,6 @@ namespace UnityEngine
 
         public static Quaternion Euler(Vector3 euler) => new Quaternion { angle = euler.z };
 
-        internal static Quaternion Inverse(Quaternion rotation) => new Quaternion { angle = -rotation.angle };
-
-        public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion { angle = a.angle + b.angle };
-
         public static Vector3 operator *(Quaternion rotation, Vector3 v)
         {
             float sin = MathF.Sin(rotation.angle * MathF.PI / 180);

@@ -20,20 +20,20 @@ namespace UnityEngine
         /// </summary>
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation, Transform parent)
         {
-            GameObject copy = Copy(original, parent);
+            GameObject copy = Copy(original, parent, position - original.transform.position);
             copy.name += "(Clone)";
-            copy.transform.position = position;
             copy.transform.rotation = rotation;
             copy.SetActive(true);
             return copy;
         }
 
-        static GameObject Copy(GameObject original, Transform parent)
+        // The copy and its children stand shifted by shift from the original's places.
+        static GameObject Copy(GameObject original, Transform parent, Vector3 shift)
         {
             var copy = new GameObject(original.name) { layer = original.layer, activeSelf = original.activeSelf };
             copy.transform.SetParent(parent);
-            copy.transform.localPosition = original.transform.localPosition;
-            copy.transform.localRotation = original.transform.localRotation;
+            copy.transform.position = original.transform.position + shift;
+            copy.transform.rotation = original.transform.rotation;
             foreach (var component in original.components)
             {
                 Component clone = copy.Attach((Component)Activator.CreateInstance(component.GetType()));
@@ -44,7 +44,7 @@ namespace UnityEngine
                 }
             }
             foreach (var child in original.transform.children.ToList())
-                Copy(child.gameObject, copy.transform);
+                Copy(child.gameObject, copy.transform, shift);
             return copy;
         }
 
@@ -65,18 +65,15 @@ namespace UnityEngine
         public int layer;
         public readonly Transform transform;
         internal bool activeSelf = true;
-        internal readonly List<Component> components = new List<Component>();
+        internal readonly List<Component> components = new();
 
         public GameObject(string name)
         {
             this.name = name;
-            transform = new Transform { gameObject = this, name = name };
+            transform = new Transform { gameObject = this };
             Engine.objects.Add(this);
         }
 
-        /// <summary>
-        /// Active, in the scene, and under active parents only.
-        /// </summary>
         internal bool live => activeSelf && Engine.objects.Contains(this) && (transform.parent == null || transform.parent.gameObject.live);
 
         public T AddComponent<T>() where T : Component, new()
@@ -87,7 +84,6 @@ namespace UnityEngine
         internal Component Attach(Component component)
         {
             component.gameObject = this;
-            component.name = name;
             components.Add(component);
             return component;
         }
@@ -132,30 +128,16 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Position and rotation, kept relative to the parent and read and written in world space.
+    /// Position and rotation in world space, and the children that are destroyed with the object;
+    /// a child does not follow its parent's moves.
     /// </summary>
     public class Transform : Component
     {
+        public Vector3 position;
+        public Quaternion rotation = Quaternion.identity;
         internal Transform parent;
-        internal readonly List<Transform> children = new List<Transform>();
-        internal Vector3 localPosition;
-        internal Quaternion localRotation = Quaternion.identity;
+        internal readonly List<Transform> children = new();
 
-        public Vector3 position
-        {
-            get { return parent == null ? localPosition : parent.position + parent.rotation * localPosition; }
-            set { localPosition = parent == null ? value : Quaternion.Inverse(parent.rotation) * (value - parent.position); }
-        }
-
-        public Quaternion rotation
-        {
-            get { return parent == null ? localRotation : parent.rotation * localRotation; }
-            set { localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value; }
-        }
-
-        /// <summary>
-        /// Moves along the object's own axes.
-        /// </summary>
         public void Translate(Vector3 translation)
         {
             position = position + rotation * translation;
@@ -183,9 +165,6 @@ namespace UnityEngine
     /// </summary>
     public class MonoBehaviour : Behaviour
     {
-        /// <summary>
-        /// Runs routine to its first yield now and on once each WaitForSeconds is over.
-        /// </summary>
         public void StartCoroutine(IEnumerator routine)
         {
             Engine.Resume(this, routine);
