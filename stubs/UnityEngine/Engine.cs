@@ -60,7 +60,7 @@ namespace UnityEngine
                     Resume(wait.owner, wait.routine);
                 }
             }
-            foreach (var gameObject in destroyed.ToList())
+            foreach (var gameObject in destroyed)
                 Remove(gameObject);
             destroyed.Clear();
             inFrame = false;
