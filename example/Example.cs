@@ -105,8 +105,9 @@ static class Example
                 Console.Error.WriteLine("No such key in: " + line);
                 continue;
             }
+            KeyCode[] keys = words.Select(Enum.Parse<KeyCode>).ToArray();
             for (var i = 0; i < frames && !quit; i++)
-                Engine.Frame(words.Select(Enum.Parse<KeyCode>).ToArray());
+                Engine.Frame(keys);
             Console.WriteLine("scene " + SceneManager.GetActiveScene().buildIndex);
             foreach (var shown in Engine.objects)
             {
