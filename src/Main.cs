@@ -8,11 +8,11 @@ public class Main : MonoBehaviour
 {
     public GameObject[] player;
     public Vector3[] save;
-    int tmp;
+    int selected;
 
     void Start()
     {
-        tmp = 0;
+        selected = 0;
         // Z of -10 keeps the camera in front of the 2D scene. The first character is selected at
         // start.
         transform.position = new Vector3(player[0].transform.position.x, player[0].transform.position.y, -10);
@@ -39,7 +39,7 @@ public class Main : MonoBehaviour
         // its saved spawn and giving control to the first one again.
         if (Input.GetKey(KeyCode.R) || Input.GetKey(KeyCode.Backspace))
         {
-            tmp = 0;
+            selected = 0;
             transform.position = new Vector3(player[0].transform.position.x, player[0].transform.position.y, -10);
 
             for (var i = 0; i < player.Length; i++)
@@ -77,19 +77,19 @@ public class Main : MonoBehaviour
         if(Input.GetKey(KeyCode.Keypad1) || Input.GetKey(KeyCode.Alpha1))
         {
             ScriptActive(0);
-            tmp = 0;
+            selected = 0;
         }
         if(Input.GetKey(KeyCode.Keypad2) || Input.GetKey(KeyCode.Alpha2))
         {
 
             ScriptActive(1);
-            tmp = 1;
+            selected = 1;
         }
 
         if (Input.GetKey(KeyCode.Keypad3) || Input.GetKey(KeyCode.Alpha3))
         {
             ScriptActive(2);
-            tmp = 2;
+            selected = 2;
         }
     }
 
@@ -98,6 +98,6 @@ public class Main : MonoBehaviour
         Restart();
         ChoicePlayer();
 
-        transform.position = new Vector3(player[tmp].transform.position.x, player[tmp].transform.position.y, -10);
+        transform.position = new Vector3(player[selected].transform.position.x, player[selected].transform.position.y, -10);
     }
 }

@@ -9,7 +9,7 @@ public class Main01 : MonoBehaviour
 {
     public GameObject[] player;
     public Vector3[] save;
-    int tmp;
+    int selected;
     public bool playerAreDead;
 
     /// <summary>
@@ -20,7 +20,7 @@ public class Main01 : MonoBehaviour
 
     void Start()
     {
-        tmp = 0;
+        selected = 0;
         transform.position = new Vector3(player[0].transform.position.x, player[0].transform.position.y, -10);
 
         save = new Vector3[player.Length];
@@ -70,19 +70,19 @@ public class Main01 : MonoBehaviour
         if (Input.GetKey(KeyCode.Keypad1) || Input.GetKey(KeyCode.Alpha1))
         {
             ScriptActive(0);
-            tmp = 0;
+            selected = 0;
         }
         if (Input.GetKey(KeyCode.Keypad2) || Input.GetKey(KeyCode.Alpha2))
         {
 
             ScriptActive(1);
-            tmp = 1;
+            selected = 1;
         }
 
         if (Input.GetKey(KeyCode.Keypad3) || Input.GetKey(KeyCode.Alpha3))
         {
             ScriptActive(2);
-            tmp = 2;
+            selected = 2;
         }
     }
 
@@ -110,7 +110,7 @@ public class Main01 : MonoBehaviour
             ChoicePlayer();
             PlayActif();
 
-            transform.position = new Vector3(player[tmp].transform.position.x, player[tmp].transform.position.y, -10);
+            transform.position = new Vector3(player[selected].transform.position.x, player[selected].transform.position.y, -10);
         }
     }
 }
